@@ -1,0 +1,94 @@
+using UnityEngine; 
+
+public class ShareOption : MonoBehaviour {
+
+
+	
+	private void shareFacebookCompleted() {
+		MobileNativeMessage m = new MobileNativeMessage(string.Empty, "Status Posted successfully!");
+	}
+	private void facebookNotAvailable() {
+		MobileNativeMessage m = new MobileNativeMessage(string.Empty, "Please login from facebook settings!");
+	}
+}
+
+
+
+/// <summary>
+/// Static helpers. Every public call returns early unless IsOkToCall is true.
+/// </summary>
+public class Sharing
+{
+	public enum SocialNetwork {Twitter, Facebook}
+	
+	const string MyAppSharingUrl = "http://app.example/share";
+
+	static int screenshotSerialNumber = 0;
+
+	// private but used from public methods, so it's here:
+	static void showFacebookComposer (string notificationObject, string body, string url, string imagePath) {
+
+	}
+
+	// private but used from public methods, so it's here:
+	static void saveImageToPhotoAlbum (string imagePath) {
+
+	}
+	
+	// private but used from public methods, so it's here:
+	static bool socialNetworksAvailable () {
+		return false;
+	}
+	
+	// PUBLIC: ===============================
+	
+	
+	// chech for platform:
+	public static bool IsOkToCall() {
+		bool result = false;
+
+		// Only the iPhone player passes, and every other platform gets false.
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
+			result = true;
+
+		return result;
+
+	}
+	
+	// share an image
+	public static void ShareScreenshotOnFacebook(string body) {
+		if (!IsOkToCall()) return;
+
+		// Uses a fixed file name, so each share overwrites the previous screenshot.
+		Application.CaptureScreenshot ("screenshot.png");
+
+		showFacebookComposer("ShareOptions", body, MyAppSharingUrl, "screenshot.png");
+
+	}
+	
+	
+	public static void SaveScreenshotToPhotoAlbum() {
+		if (!IsOkToCall()) return;
+
+
+		// The serial number gives each saved shot its own file: screenshot_0.png, screenshot_1.png
+		// and so on. It is static and starts again from 0 on each launch.
+		var imagePath = "screenshot_" + (screenshotSerialNumber) + ".png";
+
+		Application.CaptureScreenshot (imagePath);
+		saveImageToPhotoAlbum(imagePath);
+		screenshotSerialNumber++;
+
+	}
+	
+	public static bool SocialNetworksEnabled(SocialNetwork socialNet) {
+		if (!IsOkToCall()) return false;
+
+		bool mayShare = false;
+
+
+		return mayShare;
+	}
+
+
+}
