@@ -23,9 +23,9 @@ public class AdManager : MonoBehaviour
 
 		Instance ++;
 		
-		// Reassigned on every Start, so any value set elsewhere beforehand is overwritten.
-		ChartboostIDAndroid = "YOUR_CHARTBOOST_APP_ID";
-		ChartboostSecretAndroid = "YOUR_CHARTBOOST_APP_SIGNATURE";
+		// Taken from the component's fields on every Start.
+		ChartboostIDAndroid = ChartboostID;
+		ChartboostSecretAndroid = ChartboostSecret;
 
 		Chartboost.setShouldPauseClickForConfirmation(ageGate);
          
@@ -33,8 +33,6 @@ public class AdManager : MonoBehaviour
 
 		Debug.Log ("Is Initialized: " + Chartboost.isInitialized());
 
-		// Registers with the static Android pair set just above, not the inspector fields, so
-		// edits to ChartboostID in the scene have no effect here.
 		Chartboost.CreateWithAppId( ChartboostIDAndroid, ChartboostSecretAndroid); 
 
 		Debug.Log ("ID "  + ChartboostIDAndroid); 

@@ -17,7 +17,8 @@ public class HealthScript : MonoBehaviour {
 	void Start () {
 		NextCollision =false;
 
-		Lifes = PlayerPrefs.GetInt("Player_hearts");
+		// A player who bought no extra hearts starts with 3, as QuickRepair refills to.
+		Lifes = PlayerPrefs.GetInt("Player_hearts", 3);
 	
 	}
 

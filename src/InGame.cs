@@ -422,9 +422,8 @@ public class InGame : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// GetKey is true on every frame the key is held, so holding A steps the camera mode once
-		// per frame rather than once per press.
-		if (Input.GetKey(KeyCode.A)) {
+		// Steps the camera mode once per press of A.
+		if (Input.GetKeyDown(KeyCode.A)) {
 			CameraAction();
 		}
 		if (Input.GetKeyUp(KeyCode.Escape)) {
@@ -612,6 +611,38 @@ public class InGame : MonoBehaviour {
 			Time.timeScale=0;
 			GoogleIAB.purchaseProduct("com.parkinghd.qickrepair","1");
 		}
+	}
+
+	// The purchase's answer is heard while this is enabled.
+	void OnEnable(){
+		GoogleIAB.purchaseSucceededEvent += PurchaseSucceeded;
+		GoogleIAB.purchaseFailedEvent += PurchaseFailed;
+	}
+
+	void OnDisable(){
+		GoogleIAB.purchaseSucceededEvent -= PurchaseSucceeded;
+		GoogleIAB.purchaseFailedEvent -= PurchaseFailed;
+	}
+
+	/// <summary>
+	/// A bought repair is stocked and time runs again; if the purchase came from QuickRepair, the
+	/// repair is spent at once.
+	/// </summary>
+	void PurchaseSucceeded(string productId){
+		if (productId!="com.parkinghd.qickrepair")
+			return;
+		PlayerPrefs.SetInt("QuickRepair", PlayerPrefs.GetInt("QuickRepair")+1);
+		Time.timeScale=1;
+		if (InGameRepir) {
+			InGameRepir=false;
+			QuickRepair();
+		}
+	}
+
+	// Time runs again, so the repair countdown goes on and the level restarts.
+	void PurchaseFailed(string error){
+		Time.timeScale=1;
+		InGameRepir=false;
 	}
 	/// <summary>
 	/// Steps the camera through orbit, chase, overhead and back. It increments first, so from 0 it

@@ -22,6 +22,7 @@ public class LevelCompleteManager : MonoBehaviour
 
 	//================================================================
 	void ShareOnFacebook(){
+		Sharing.ShareScreenshotOnFacebook("I parked it in " + Timer.text + "!");
 	}
 
 	//================================================================
@@ -344,7 +345,7 @@ public class LevelCompleteManager : MonoBehaviour
 				count = 0;
 			}
 		}
-		else if(Application.loadedLevel - 1 == 23 || Application.loadedLevel - 1 == 24 || Application.loadedLevel - 1 == 25){
+		else if(Application.loadedLevel - 1 == 23 || Application.loadedLevel - 1 == 24){
 			if(LoadNextLevel.currentScore > 0 && LoadNextLevel.currentScore <= 3.2f){
 				count = 3;
 			}else if(LoadNextLevel.currentScore > 3.2f && LoadNextLevel.currentScore <= 4.3f){

@@ -39,9 +39,9 @@ public class ScoreCounter : MonoBehaviour {
 	
 	public static void saveScore(){
 
-		// The time is stored as a minutes.seconds float: 2 min 7 s becomes "2.7". The invariant
-		// culture makes the dot parse the same everywhere.
-		string score_s = ""+minutes+" : "+seconds+"";
+		// The time is stored as a minutes.seconds float with two-digit seconds: 2 min 7 s becomes
+		// "2.07". The invariant culture makes the dot parse the same everywhere.
+		string score_s = ""+minutes+" : "+seconds.ToString("00")+"";
 		// A stored value of 0 means no record yet. A smaller value counts as a better time.
 		if (PlayerPrefs.GetFloat("Level "+Application.loadedLevel) == 0){
 			PlayerPrefs.SetFloat("Level "+Application.loadedLevel,float.Parse(score_s.Replace(" : ", "."), CultureInfo.InvariantCulture));

@@ -27,17 +27,17 @@ public class Sharing
 
 	// private but used from public methods, so it's here:
 	static void showFacebookComposer (string notificationObject, string body, string url, string imagePath) {
-
+		NativeSharing.showFacebookComposer(notificationObject, body, url, imagePath);
 	}
 
 	// private but used from public methods, so it's here:
 	static void saveImageToPhotoAlbum (string imagePath) {
-
+		NativeSharing.saveImageToPhotoAlbum(imagePath);
 	}
 	
 	// private but used from public methods, so it's here:
 	static bool socialNetworksAvailable () {
-		return false;
+		return NativeSharing.socialNetworksAvailable();
 	}
 	
 	// PUBLIC: ===============================
@@ -84,7 +84,7 @@ public class Sharing
 	public static bool SocialNetworksEnabled(SocialNetwork socialNet) {
 		if (!IsOkToCall()) return false;
 
-		bool mayShare = false;
+		bool mayShare = socialNetworksAvailable();
 
 
 		return mayShare;

@@ -77,7 +77,8 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static float Ceil(float f) { return MathF.Ceiling(f); }
+		// Adding 0 turns -0 into 0, which Unity's runtime prints as "0" where .NET prints "-0".
+		public static float Ceil(float f) { return MathF.Ceiling(f) + 0f; }
 		public static float Clamp(float value, float min, float max) { return Math.Clamp(value, min, max); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0f, 1f); }
 	}

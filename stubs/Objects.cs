@@ -23,6 +23,12 @@ namespace UnityEngine
 			return GameObject.Copy(original as GameObject) as T;
 		}
 
+		// The active objects of the loaded scenes and their components.
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return GameObject.scene.Where(go => go.activeInHierarchy).SelectMany(go => go.components.Prepend<Object>(go)).OfType<T>().ToArray();
+		}
+
 		public override string ToString() { return name; }
 	}
 
@@ -61,6 +67,11 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component
 		{
 			return components.OfType<T>().FirstOrDefault();
+		}
+
+		public T[] GetComponents<T>() where T : Component
+		{
+			return components.OfType<T>().ToArray();
 		}
 
 		public T AddComponent<T>() where T : Component, new()
@@ -150,6 +161,7 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
+		public override string ToString() { return gameObject.name + " (" + GetType().Name + ")"; }
 
 		internal virtual Component CopyFor(GameObject owner)
 		{
