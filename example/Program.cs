@@ -110,7 +110,8 @@ public static class Program
 	{
 		foreach (Component component in go.GetComponents<Component>())
 		{
-			Console.WriteLine(component.GetType().Name + (component is Behaviour behaviour ? (behaviour.enabled ? "" : " (disabled)") : ""));
+			Console.WriteLine(component.GetType().Name);
+			if (component is Behaviour behaviour) Console.WriteLine("  enabled = " + behaviour.enabled);
 			foreach (MemberInfo member in component.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly))
 			{
 				if (member is FieldInfo field) Console.WriteLine("  " + field.Name + " = " + Text(field.GetValue(component)));

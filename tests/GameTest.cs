@@ -21,6 +21,12 @@ public abstract class GameTest
 
 	protected void Open(int scene)
 	{
+		Reset();
+		Program.Open(scene);
+	}
+
+	protected void Reset()
+	{
 		firstValues ??= new[] { typeof(GameObject), typeof(InGame), typeof(Program) }
 			.SelectMany(t => t.Assembly.GetTypes()).Where(t => !t.Name.Contains('<'))
 			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(f => !f.IsLiteral)
@@ -31,7 +37,6 @@ public abstract class GameTest
 				: value is IEnumerable && !(value is string) ? Activator.CreateInstance(value.GetType()) : value);
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Console.SetOut(output);
-		Program.Open(scene);
 	}
 
 	protected static void Run(params string[] lines)
