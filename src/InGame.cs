@@ -644,6 +644,7 @@ public class InGame : MonoBehaviour {
 		Time.timeScale=1;
 		InGameRepir=false;
 	}
+
 	/// <summary>
 	/// Steps the camera through orbit, chase, overhead and back. It increments first, so from 0 it
 	/// goes to chase, and reaching 3 wraps to orbit and sets On to 0.
