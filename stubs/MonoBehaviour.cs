@@ -51,8 +51,7 @@ namespace UnityEngine
 				?? found.FirstOrDefault(m => m.GetParameters().Length == 0);
 			if (method == null) return false;
 			object[] args = method.GetParameters().Length == 1 ? new[] { value } : null;
-			object result = method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
-			if (result is IEnumerator body) Begin(body, null);
+			method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
 			return true;
 		}
 
