@@ -23,8 +23,9 @@ public class HealthScript : MonoBehaviour {
 	}
 
 	void OnCollisionEnter(Collision collision){
-		// Only objects tagged Damage cost a life.
-		if(collision.gameObject.gameObject.tag== "Damage"){
+		// Only objects tagged Damage cost a life, and the contacts of one crash within half a
+		// second cost only the first.
+		if(collision.gameObject.gameObject.tag== "Damage" && !NextCollision){
 			NextCollision = true;
 			Lifes --;
 			InGame.RunOnce =true;
@@ -44,7 +45,7 @@ public class HealthScript : MonoBehaviour {
 			}
 
 		
-			// This runs on every damaging hit, including the one that started a reload.
+			// This runs on every hit that costs a life, including the one that started a reload.
 			StartCoroutine(DelayToLoad());
 
 		}

@@ -15,17 +15,17 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void DamageHitsCostLivesAndTheThirdReloadsTheLevel()
+	public void DamageHitsCostALifeACrashAndTheThirdReloadsTheLevel()
 	{
 		Open(2);
 		Run("frames 1", "hit Player Wall", "frames 1");
 		Assert.Equal(3, HealthScript.Lifes);
 		Assert.Null(GameObject.Find("Life3"));
-		Run("hit Player Damage", "frames 1");
+		Run("hit Player Damage", "hit Player Damage", "frames 1");
 		Assert.Equal(2, HealthScript.Lifes);
 		Assert.Null(GameObject.Find("Life2"));
 		Assert.NotNull(GameObject.Find("Life1"));
-		Run("hit Player Damage", "hit Player Damage", "frames 13");
+		Run("frames 15", "hit Player Damage", "frames 16", "hit Player Damage", "frames 13");
 		Assert.Equal(2, Count("Loaded scene 2 "));
 	}
 
