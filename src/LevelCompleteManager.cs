@@ -22,7 +22,7 @@ public class LevelCompleteManager : MonoBehaviour
 
 	//================================================================
 	void ShareOnFacebook(){
-		Sharing.ShareScreenshotOnFacebook("I parked it in " + Timer.text + "!");
+		StartCoroutine(Sharing.ShareScreenshotOnFacebook("I parked it in " + Timer.text + "!"));
 	}
 
 	//================================================================

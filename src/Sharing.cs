@@ -1,4 +1,5 @@
 using UnityEngine; 
+using System.Collections;
 
 public class ShareOption : MonoBehaviour {
 
@@ -56,19 +57,21 @@ public class Sharing
 	}
 	
 	// share an image
-	public static void ShareScreenshotOnFacebook(string body) {
-		if (!IsOkToCall()) return;
+	public static IEnumerator ShareScreenshotOnFacebook(string body) {
+		if (!IsOkToCall()) yield break;
 
 		// Uses a fixed file name, so each share overwrites the previous screenshot.
 		Application.CaptureScreenshot ("screenshot.png");
+		// The file is written at the end of this frame, so the composer is opened on the next.
+		yield return null;
 
 		showFacebookComposer("ShareOptions", body, MyAppSharingUrl, "screenshot.png");
 
 	}
 	
 	
-	public static void SaveScreenshotToPhotoAlbum() {
-		if (!IsOkToCall()) return;
+	public static IEnumerator SaveScreenshotToPhotoAlbum() {
+		if (!IsOkToCall()) yield break;
 
 
 		// The serial number gives each saved shot its own file: screenshot_0.png, screenshot_1.png
@@ -76,8 +79,10 @@ public class Sharing
 		var imagePath = "screenshot_" + (screenshotSerialNumber) + ".png";
 
 		Application.CaptureScreenshot (imagePath);
-		saveImageToPhotoAlbum(imagePath);
 		screenshotSerialNumber++;
+		// The file is written at the end of this frame, so it is saved on the next.
+		yield return null;
+		saveImageToPhotoAlbum(imagePath);
 
 	}
 	

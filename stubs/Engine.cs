@@ -77,7 +77,17 @@ namespace UnityEngine
 		public static void LoadLevelAdditive(string name) { SceneManagement.SceneManager.pending.Add((SceneManagement.SceneManager.names.IndexOf(name), true)); }
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
 		public static void Quit() { quitting = true; Debug.Log("Application.Quit"); }
-		public static void CaptureScreenshot(string filename) { Debug.Log("Application.CaptureScreenshot " + filename); }
+		// The screenshot files written so far; each is written at the end of the frame that asked for it.
+		public static HashSet<string> screenshots = new HashSet<string>();
+		static List<string> capturing = new List<string>();
+
+		public static void CaptureScreenshot(string filename) { Debug.Log("Application.CaptureScreenshot " + filename); capturing.Add(filename); }
+
+		internal static void WriteScreenshots()
+		{
+			screenshots.UnionWith(capturing);
+			capturing.Clear();
+		}
 	}
 
 	public static class Debug

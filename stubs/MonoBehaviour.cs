@@ -120,6 +120,8 @@ namespace UnityEngine
 
 		public static void Frame(float deltaTime)
 		{
+			// What the last frame, or the host after it, asked to capture is written as that frame ends.
+			Application.WriteScreenshots();
 			frameCount++;
 			Time.Advance(deltaTime);
 			Each(b => { if (!b.started) { b.started = true; b.Call("Start"); } });

@@ -66,16 +66,18 @@ public class CompletionTests : GameTest
 	{
 		Open(2);
 		Run("frames 3", "enter ParkingSpot Player", "frames 2", "send LevelComplete ShareOnFacebook");
-		Sharing.SaveScreenshotToPhotoAlbum();
+		LevelCompleteManager screen = Get<LevelCompleteManager>("LevelComplete");
+		screen.StartCoroutine(Sharing.SaveScreenshotToPhotoAlbum());
+		Run("frames 1");
 		Assert.Equal(0, Count("CaptureScreenshot"));
 		Assert.Empty(NativeSharing.album);
 		Application.platform = RuntimePlatform.IPhonePlayer;
-		Run("send LevelComplete ShareOnFacebook");
-		Assert.Contains("CaptureScreenshot screenshot.png", output.ToString());
-		Assert.Contains("I parked it in 00.01", output.ToString());
+		Run("send LevelComplete ShareOnFacebook", "frames 1");
+		Assert.Contains("I parked it in 00.01! http://app.example/share screenshot.png", output.ToString());
 		Assert.Contains("Popup [] Please login from facebook settings!", output.ToString());
-		Sharing.SaveScreenshotToPhotoAlbum();
-		Sharing.SaveScreenshotToPhotoAlbum();
+		screen.StartCoroutine(Sharing.SaveScreenshotToPhotoAlbum());
+		screen.StartCoroutine(Sharing.SaveScreenshotToPhotoAlbum());
+		Run("frames 1");
 		Assert.Equal(new[] { "screenshot_0.png", "screenshot_1.png" }, NativeSharing.album);
 	}
 }
