@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 public class InGame : MonoBehaviour {
 
@@ -433,20 +434,20 @@ public class InGame : MonoBehaviour {
 		// The timer is built by joining minutes and seconds into a decimal string, e.g. 3 min 5 s
 		// becomes "3.05", then parsed and padded. Trailing zeros are lost in the parse, so a
 		// seconds value that is a multiple of 10 gets a literal 0 appended: 3 and 40 gives "3.4"
-		// and then "03.40". float.Parse uses the current culture, so the "." separator assumes a
-		// culture that reads it as the decimal point.
+		// and then "03.40", and 3 and 0 gives "3.0" and then "03.00". The invariant culture reads
+		// and writes the "." as the decimal point on every device.
 		if(ScoreCounter.seconds<10 && ScoreCounter.minutes==0)
-			Timer.text =string.Format("0{0}", float.Parse(ScoreCounter.minutes+".0"+ScoreCounter.seconds));
+			Timer.text =string.Format(CultureInfo.InvariantCulture, "0{0:0.00}", float.Parse(ScoreCounter.minutes+".0"+ScoreCounter.seconds, CultureInfo.InvariantCulture));
 		else if(ScoreCounter.seconds%10==0 && ScoreCounter.minutes<10)
-			Timer.text =string.Format("0{0}0", float.Parse(ScoreCounter.minutes+"."+ScoreCounter.seconds));
+			Timer.text =string.Format(CultureInfo.InvariantCulture, "0{0:0.0}0", float.Parse(ScoreCounter.minutes+"."+ScoreCounter.seconds, CultureInfo.InvariantCulture));
 		else if(ScoreCounter.seconds%10==0)
-			Timer.text =string.Format("{0}0", float.Parse(ScoreCounter.minutes+"."+ScoreCounter.seconds));
+			Timer.text =string.Format(CultureInfo.InvariantCulture, "{0:0.0}0", float.Parse(ScoreCounter.minutes+"."+ScoreCounter.seconds, CultureInfo.InvariantCulture));
 		else if(ScoreCounter.minutes<10 && ScoreCounter.seconds<10)
-			Timer.text =string.Format("0{0}", float.Parse(ScoreCounter.minutes+".0"+ScoreCounter.seconds));
+			Timer.text =string.Format(CultureInfo.InvariantCulture, "0{0}", float.Parse(ScoreCounter.minutes+".0"+ScoreCounter.seconds, CultureInfo.InvariantCulture));
 		else if(ScoreCounter.minutes<10)
-			Timer.text =string.Format("0{0}", float.Parse(ScoreCounter.minutes+"."+ScoreCounter.seconds));
+			Timer.text =string.Format(CultureInfo.InvariantCulture, "0{0}", float.Parse(ScoreCounter.minutes+"."+ScoreCounter.seconds, CultureInfo.InvariantCulture));
 		else
-			Timer.text =string.Format("{0}", float.Parse(ScoreCounter.minutes+"."+ScoreCounter.seconds));
+			Timer.text =string.Format(CultureInfo.InvariantCulture, "{0}", float.Parse(ScoreCounter.minutes+"."+ScoreCounter.seconds.ToString("00"), CultureInfo.InvariantCulture));
 		
 		// Icons are indexed 0 to 4 and the one at index Lifes is the one just lost. It plays a
 		// particle and is hidden, and every icon above it is also hidden. This assumes lifes holds

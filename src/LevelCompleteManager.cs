@@ -2,6 +2,7 @@ using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.Advertisements;
+using System.Globalization;
 
 /// <summary>
 /// Shown when a level ends. It turns the finishing time into 0 to 3 stars, keeps the best count per
@@ -113,9 +114,9 @@ public class LevelCompleteManager : MonoBehaviour
 		int count = 0;
 
 		Debug.Log ("Recent Score: " + LoadNextLevel.recentScore);
-		// float.Parse throws on text that is not a number, and it reads the decimal separator of
-		// the current culture.
-		LoadNextLevel.currentScore	= float.Parse (LoadNextLevel.recentScore);
+		// float.Parse throws on text that is not a number; the invariant culture reads the "." of
+		// "MM.SS" as the decimal point on every device.
+		LoadNextLevel.currentScore	= float.Parse (LoadNextLevel.recentScore, CultureInfo.InvariantCulture);
 		
 		
 		// Bounds are keyed on the level number, which is the scene index - 1.
