@@ -36,7 +36,7 @@ public class InGame : MonoBehaviour {
 	/// Camera mode index: 0 orbit, 1 chase, 2 high overhead. It is static, so the chosen mode
 	/// carries over scene reloads and is re-applied by SetcameraAngle in Start.
 	/// </summary>
-	public static int On;
+	public static int CameraMode;
 	public static GameObject Controls=null;
 	public UISprite Accelarator,ReversePadel,brakePadal;
 	private Texture2D[] AccelaratorTextures;
@@ -49,12 +49,12 @@ public class InGame : MonoBehaviour {
 
 
 	/// <summary>
-	/// Re-applies the stored camera mode On without advancing it. Unlike CameraAction it handles
-	/// On==0 as orbit, so a value of 3 or more matches no branch and leaves the camera as it was.
+	/// Re-applies the stored CameraMode without advancing it. Unlike CameraAction it handles mode
+	/// 0 as orbit, so a value of 3 or more matches no branch and leaves the camera as it was.
 	/// </summary>
 	void SetcameraAngle(){
-		Debug.Log("tester on"+On.ToString()+";;;"+(Application.loadedLevel-1).ToString());
-		if (On==1) {
+		Debug.Log("tester on"+CameraMode.ToString()+";;;"+(Application.loadedLevel-1).ToString());
+		if (CameraMode==1) {
 			GameObject.Find("Camera").GetComponent<OrbitCamera>().enabled=false;
 			GameObject.Find("Camera").GetComponent<CarSmoothFollow>().enabled=true;
 			// The switch key is the scene build index minus one. Levels without a case fall to the
@@ -168,7 +168,7 @@ public class InGame : MonoBehaviour {
 			
 		}
 		
-		else if(On==2){
+		else if(CameraMode==2){
 			GameObject.Find("Camera").GetComponent<OrbitCamera>().enabled=false;
 			GameObject.Find("Camera").GetComponent<CarSmoothFollow>().enabled=true;
 			// Overhead mode keeps distance at 10 in every case and varies only height, from 20 up
@@ -278,12 +278,12 @@ public class InGame : MonoBehaviour {
 				break;
 			}
 		}
-		else if(On==0){
+		else if(CameraMode==0){
 			
 			GameObject.Find("Camera").GetComponent<CarSmoothFollow>().enabled=false;
 			GameObject.Find("Camera").GetComponent<OrbitCamera>().enabled=true;
-			// On is already 0 here, so this assignment leaves the state unchanged.
-			On=0;
+			// CameraMode is already 0 here, so this assignment leaves the state unchanged.
+			CameraMode=0;
 		}
 	}
 
@@ -648,11 +648,11 @@ public class InGame : MonoBehaviour {
 
 	/// <summary>
 	/// Steps the camera through orbit, chase, overhead and back. It increments first, so from 0 it
-	/// goes to chase, and reaching 3 wraps to orbit and sets On to 0.
+	/// goes to chase, and reaching 3 wraps to orbit and sets CameraMode to 0.
 	/// </summary>
 	void CameraAction(){
-		On++;
-		if (On==1) {
+		CameraMode++;
+		if (CameraMode==1) {
 			switch (Application.loadedLevel-1) {
 			case 1:
 				carfollow.distance=9;carfollow.height=4;
@@ -761,7 +761,7 @@ public class InGame : MonoBehaviour {
 			GameObject.Find("Camera").GetComponent<CarSmoothFollow>().enabled=true;
 			
 		}
-		else if(On==2){
+		else if(CameraMode==2){
 			switch (Application.loadedLevel-1) {
 			case 1:
 				carfollow.distance=10;carfollow.height=20;
@@ -869,10 +869,10 @@ public class InGame : MonoBehaviour {
 			GameObject.Find("Camera").GetComponent<OrbitCamera>().enabled=false;
 			GameObject.Find("Camera").GetComponent<CarSmoothFollow>().enabled=true;
 		}
-		else if (On==3) {
+		else if (CameraMode==3) {
 			GameObject.Find("Camera").GetComponent<CarSmoothFollow>().enabled=false;
 			GameObject.Find("Camera").GetComponent<OrbitCamera>().enabled=true;
-			On=0;
+			CameraMode=0;
 		}
 	}
 	

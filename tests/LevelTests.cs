@@ -43,9 +43,9 @@ public class LevelTests : GameTest
 		Assert.Equal("(0, -0.41, 0.91)", camera.forward.ToString());
 		Input.SetKey(KeyCode.A, true);
 		Run("frames 3");
-		Assert.Equal((2, 10f, 30f), (InGame.On, chase.distance, chase.height));
+		Assert.Equal((2, 10f, 30f), (InGame.CameraMode, chase.distance, chase.height));
 		Run("send Hud CameraAction");
-		Assert.Equal((0, false, true), (InGame.On, chase.enabled, Get<OrbitCamera>("Camera").enabled));
+		Assert.Equal((0, false, true), (InGame.CameraMode, chase.enabled, Get<OrbitCamera>("Camera").enabled));
 	}
 
 	[Fact]
