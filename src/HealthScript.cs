@@ -25,7 +25,7 @@ public class HealthScript : MonoBehaviour {
 	void OnCollisionEnter(Collision collision){
 		// Only objects tagged Damage cost a life, and the contacts of one crash within half a
 		// second cost only the first.
-		if(collision.gameObject.gameObject.tag== "Damage" && !NextCollision){
+		if(collision.gameObject.tag== "Damage" && !NextCollision){
 			NextCollision = true;
 			Lifes --;
 			InGame.RunOnce =true;
@@ -46,16 +46,16 @@ public class HealthScript : MonoBehaviour {
 
 		
 			// This runs on every hit that costs a life, including the one that started a reload.
-			StartCoroutine(DelayToLoad());
+			StartCoroutine(DelayNextCollision());
 
 		}
 
 	}
 
-	IEnumerator DelayToLoad (){
+	IEnumerator DelayNextCollision (){
 		yield return new WaitForSeconds(.5f);
 		NextCollision = false;
-		StopCoroutine("DelayToLoad");
+		StopCoroutine("DelayNextCollision");
 		
 	}
 
