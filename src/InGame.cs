@@ -389,8 +389,7 @@ public class InGame : MonoBehaviour {
 		// Controls is static and is replaced with this scene's object on every load, so a
 		// reference to the previous scene is never reused.
 		Controls=GameObject.Find("Controls");
-		GameObject CarCamera=GameObject.Find("Camera");
-		carfollow=CarCamera.GetComponent<CarSmoothFollow>();
+		carfollow=GameObject.Find("Camera").GetComponent<CarSmoothFollow>();
 		SetcameraAngle();
 		// Only the cases of 5 or more lives and exactly 3 are set up here. Any other count keeps
 		// the icons as laid out in the scene until RunOnce triggers a redraw.

@@ -92,12 +92,10 @@ public class LevelCompleteManager : MonoBehaviour
 	/// </summary>
 	void NextLevel()
 	{
-		int temp = Application.loadedLevel - 1;
-		if (PlayerPrefs.GetInt ("StarLevel" + temp.ToString (), 0) > 0) {
+		if (PlayerPrefs.GetInt ("StarLevel" + (Application.loadedLevel - 1).ToString (), 0) > 0) {
 			Time.timeScale = 1;
 			// Scene index + 1 is the next level, because level n lives in scene n + 1.
-			int nextlevel = Application.loadedLevel + 1;
-			Application.LoadLevel(nextlevel);
+			Application.LoadLevel(Application.loadedLevel + 1);
 	}
 	else
 		{
@@ -496,8 +494,7 @@ public class LevelCompleteManager : MonoBehaviour
 		// Checks the stored best rather than this run, so a worse replay never relocks anything.
 		// "Level" + scene index is the unlock flag of level n + 1, which LevelSelection reads.
 		if (PlayerPrefs.GetInt ("StarLevel" + (Application.loadedLevel - 1).ToString (), 0) > 0) {
-			int templevel = Application.loadedLevel;
-			PlayerPrefs.SetInt ("Level" + templevel.ToString (), 1);
+			PlayerPrefs.SetInt ("Level" + Application.loadedLevel.ToString (), 1);
 			
 		}
 		

@@ -78,9 +78,7 @@ public class LevelSelection : MonoBehaviour
 		for(int x =0;x<levelIcons.Length; x++)
 		{
 			// The parent is looked up by name on each pass, not through the Grid field.
-			GameObject Btnparent = GameObject.Find("UIGrid");
-			
-			GameObject child = NGUITools.AddChild(Btnparent, button);
+			GameObject child = NGUITools.AddChild(GameObject.Find("UIGrid"), button);
 			child.name = string.Format("item {0}", x);
 			child.transform.localPosition = pos;
 			if(levelLockFlag[x] == 0)
@@ -89,10 +87,8 @@ public class LevelSelection : MonoBehaviour
 				{
 					// The child's name becomes the button index, which SelectLevel parses back.
 					bg.gameObject.name = string.Format("{0}", x);
-					float temp = pos.x;
 					// The next button sits one collider width plus a 0.2 gap further right.
-					temp =temp +( bg.gameObject.collider.bounds.size.x+0.2f);
-					pos.x=temp;
+					pos.x += bg.gameObject.collider.bounds.size.x+0.2f;
 					foreach (Transform tr in bg)
 					{
 			
@@ -115,9 +111,7 @@ public class LevelSelection : MonoBehaviour
 				foreach (Transform bg in child.transform)
 				{
 					bg.gameObject.name = string.Format("{0}", x);
-					float temp = pos.x;
-					temp =temp +( bg.gameObject.collider.bounds.size.x+0.2f);
-					pos.x=temp;
+					pos.x += bg.gameObject.collider.bounds.size.x+0.2f;
 					foreach (Transform tr in bg)
 					{
 						
@@ -129,8 +123,7 @@ public class LevelSelection : MonoBehaviour
 						}
 						if(tr.gameObject.name == "Label")
 						{
-							UILabel Labelvalue = tr.gameObject.GetComponent<UILabel>();
-							Labelvalue.text = (x+1).ToString();
+							tr.gameObject.GetComponent<UILabel>().text = (x+1).ToString();
 						}
 					}
 					

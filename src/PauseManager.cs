@@ -19,8 +19,7 @@ public class PauseManager : MonoBehaviour
 		// timeScale persists across LoadLevel, so it is reset before reloading.
 		Time.timeScale = 1;
 		this.gameObject.SetActive(false);
-		int level = Application.loadedLevel;
-		Application.LoadLevel(level);
+		Application.LoadLevel(Application.loadedLevel);
 		
 	}
 	//==================================================================================

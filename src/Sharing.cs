@@ -6,10 +6,10 @@ public class ShareOption : MonoBehaviour {
 
 	
 	private void shareFacebookCompleted() {
-		MobileNativeMessage m = new MobileNativeMessage(string.Empty, "Status Posted successfully!");
+		new MobileNativeMessage(string.Empty, "Status Posted successfully!");
 	}
 	private void facebookNotAvailable() {
-		MobileNativeMessage m = new MobileNativeMessage(string.Empty, "Please login from facebook settings!");
+		new MobileNativeMessage(string.Empty, "Please login from facebook settings!");
 	}
 }
 
@@ -46,13 +46,8 @@ public class Sharing
 	
 	// chech for platform:
 	public static bool IsOkToCall() {
-		bool result = false;
-
 		// Only the iPhone player passes, and every other platform gets false.
-		if (Application.platform == RuntimePlatform.IPhonePlayer)
-			result = true;
-
-		return result;
+		return Application.platform == RuntimePlatform.IPhonePlayer;
 
 	}
 	
@@ -89,10 +84,7 @@ public class Sharing
 	public static bool SocialNetworksEnabled(SocialNetwork socialNet) {
 		if (!IsOkToCall()) return false;
 
-		bool mayShare = socialNetworksAvailable();
-
-
-		return mayShare;
+		return socialNetworksAvailable();
 	}
 
 
